@@ -132,7 +132,7 @@ namespace DocumentBurster
 		/// comes from its own settings; when that is empty, the title-cased file name is used
 		/// instead (for example "my_report.xml" gives "My_report").
 		/// </summary>
-		private List<string> getConfigurationTemplates() {
+		internal static List<string> getConfigurationTemplates() {
 			
 			// One Config instance is reused for every file, and Load is called again on each pass,
 			// so the template name is read from the file just loaded.
@@ -154,7 +154,7 @@ namespace DocumentBurster
 
 				if ( ( templateName == null ) || ( templateName.Length == 0 ) ) {
 					
-					templateName = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase ( Path.GetFileNameWithoutExtension(file).ToLower() );
+					templateName = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase ( System.IO.Path.GetFileNameWithoutExtension(file).ToLower() );
 				}
 			
 				confTemplates.Add ( templateName + "*" + file ) ;

@@ -55,7 +55,7 @@ namespace DocumentBurster
 		protected void OnBtnAttachmentPathPressed (object sender, EventArgs e)
 		{
 			// The chooser's result replaces the field's contents, whatever they were.
-			txtAttachmentPath.Text = DocumentBurster.Utils.ChooseFile (null, new string[] {"*.*"}, "Select an attachment", false);
+			txtAttachmentPath.Text = Utils.ChooseFile (null, new string[] {"*.*"}, "Select an attachment", false);
 		}
 		
 		protected void OnBtnAttachmentPathVariablesPressed (object sender, EventArgs e)

@@ -264,14 +264,15 @@ namespace DocumentBurster
 			if (endMessage != null && endMessage.Length > 0)
 				message = endMessage;
 			
-			// This handler runs on the thread that raises Exited, not necessarily the GTK main
+			// Exited is raised on another thread, so the handler hands its work to the GTK main
 			// thread.
-			proc.Exited += delegate {				
+			proc.Exited += delegate { Gtk.Application.Invoke(delegate {
 				MessageDialog alert2 = new MessageDialog(this, DialogFlags.Modal, MessageType.Info, ButtonsType.Ok, message);
 				
 				if (refreshLicense)
 				{
-					bool isProLicense = LicenseManager.CheckIfProLicense(rootFolder);
+					licenseDetails.Load();
+					bool isProLicense = Utils.GetLicenseStatus(licenseDetails.licenseInfo.license.status) == Utils.VALID_LICENSE;
 				
 					// For a pro license the dialog is not modal, and afterwards the settings are
 					// reloaded.
@@ -283,9 +284,7 @@ namespace DocumentBurster
 					
 					if (isProLicense)
 					{
-						userMessage = null;
-						Down();
-						LoadSettings(true);
+						LoadSettings();
 					}
 				}
 				else
@@ -293,7 +292,7 @@ namespace DocumentBurster
 					alert2.Run();					
 					alert2.Destroy();
 				}
-			};
+			}); };
 			
 			proc.StartInfo = procStartInfo;
 			proc.Start();
@@ -338,7 +337,7 @@ namespace DocumentBurster
 					store.Clear();
 				
 				for (int t = 0; t < filePaths.Length; t++)
-                    store.AppendValues(Path.GetFileName(filePaths[t]), filePaths[t]);
+                    store.AppendValues(System.IO.Path.GetFileName(filePaths[t]), filePaths[t]);
 			}
 		}		
 

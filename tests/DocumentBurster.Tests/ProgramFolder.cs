@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Gtk;
+using Xunit;
+
+// GTK and the current directory are shared by the whole process, so tests run one at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+namespace DocumentBurster.Tests
+{
+	/// <summary>
+	/// A copy of the program's folder as the build lays it out, made the current directory, with
+	/// every modal dialog answered: message dialogs with the next queued answer (Yes or OK when
+	/// none is queued), any other dialog by OnDialog.
+	/// </summary>
+	public class ProgramFolder : IDisposable
+	{
+		static bool initialized;
+		public readonly string Folder;
+		public readonly List<string> Messages = new List<string> ();
+		public readonly Queue<ResponseType> Answers = new Queue<ResponseType> ();
+		public Action<Dialog> OnDialog;
+		readonly HashSet<Window> answered = new HashSet<Window> ();
+		readonly uint timer;
+
+		public ProgramFolder ()
+		{
+			if (!initialized) {
+				Application.Init ();
+				initialized = true;
+			}
+			string build = AppDomain.CurrentDomain.BaseDirectory;
+			Folder = Path.Combine (Path.GetTempPath (), "documentburster-" + Guid.NewGuid ().ToString ("N"));
+			foreach (string dir in new[] { "config/burst/internal", "temp", "logs", "templates", "docs" })
+				Directory.CreateDirectory (Path.Combine (Folder, dir));
+			foreach (string file in new[] { "config/burst/settings.xml", LicenseDetails.LICENSE_FILE_PATH, "documentburster.sh" })
+				File.Copy (Path.Combine (build, file), Path.Combine (Folder, file));
+			Directory.SetCurrentDirectory (Folder);
+			timer = GLib.Timeout.Add (50, Answer);
+		}
+
+		bool Answer ()
+		{
+			foreach (Window window in Window.ListToplevels ()) {
+				Dialog dialog = window as Dialog;
+				if (dialog == null || !dialog.Visible || !dialog.Modal || answered.Contains (dialog) || dialog is Variables)
+					continue;
+				answered.Add (dialog);
+				MessageDialog message = dialog as MessageDialog;
+				if (message != null) {
+					Messages.Add (message.Text);
+					bool yesNo = message.ActionArea.Children.Any (b => ((Button) b).Label == Stock.Yes);
+					message.Respond (Answers.Count > 0 ? Answers.Dequeue () : yesNo ? ResponseType.Yes : ResponseType.Ok);
+				} else if (OnDialog != null)
+					OnDialog (dialog);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Runs the GTK main loop until the condition holds or the time is up.
+		/// </summary>
+		public static bool WaitFor (Func<bool> condition, int milliseconds = 10000)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds (milliseconds);
+			do {
+				while (Application.EventsPending ())
+					Application.RunIteration ();
+				if (condition ())
+					return true;
+				Thread.Sleep (20);
+			} while (DateTime.Now < end);
+			return false;
+		}
+
+		public static void Pump (int milliseconds)
+		{
+			WaitFor (() => false, milliseconds);
+		}
+
+		public bool WaitForMessage (string text)
+		{
+			return WaitFor (() => Messages.Contains (text));
+		}
+
+		public static T Get<T> (object owner, string field)
+		{
+			return (T) owner.GetType ().GetField (field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue (owner);
+		}
+
+		/// <summary>
+		/// The newest visible window of the type, as the menus and buttons open them.
+		/// </summary>
+		public static T Find<T> () where T : Window
+		{
+			return Window.ListToplevels ().OfType<T> ().LastOrDefault (w => w.Visible);
+		}
+
+		/// <summary>
+		/// A mouse click on the button: pressed, where the dialogs here act, then clicked.
+		/// </summary>
+		public static void Click (object owner, string button)
+		{
+			Button b = Get<Button> (owner, button);
+			b.Press ();
+			b.Click ();
+		}
+
+		public static IEnumerable<string> Texts (Widget widget)
+		{
+			if (widget is Label)
+				yield return ((Label) widget).Text;
+			Container container = widget as Container;
+			if (container != null)
+				foreach (Widget child in container.AllChildren)
+					foreach (string text in Texts (child))
+						yield return text;
+		}
+
+		public static List<string[]> Rows (TreeView view)
+		{
+			List<string[]> rows = new List<string[]> ();
+			view.Model.Foreach ((model, path, iter) => {
+				rows.Add (Enumerable.Range (0, model.NColumns).Select (c => (model.GetValue (iter, c) ?? "").ToString ()).ToArray ());
+				return false;
+			});
+			return rows;
+		}
+
+		public string Log ()
+		{
+			return File.Exists ("logs/info.log") ? File.ReadAllText ("logs/info.log") : "";
+		}
+
+		public void Dispose ()
+		{
+			GLib.Source.Remove (timer);
+			foreach (Window window in Window.ListToplevels ())
+				window.Destroy ();
+			Pump (100);
+		}
+	}
+}
