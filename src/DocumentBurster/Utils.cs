@@ -163,10 +163,27 @@ namespace DocumentBurster
 			string[] selectedFiles = null;
 			if ((ResponseType)fc.Run() ==  Gtk.ResponseType.Accept)
 			{	
-				selectedFiles = fc.Filenames;
+				selectedFiles = IsUnixLinuxOS() ? GetFilenames(fc) : fc.Filenames;
 			}
 			fc.Destroy();
 			return selectedFiles;
+		}
+		
+		[System.Runtime.InteropServices.DllImport("libgtk-x11-2.0.so.0")]
+		static extern IntPtr gtk_file_chooser_get_filenames(IntPtr chooser);
+
+		/// <summary>
+		/// GTK#'s Filenames garbles the paths here and later frees them twice, so on Unix the
+		/// chooser's list is read directly.
+		/// </summary>
+		private static string[] GetFilenames(Gtk.FileChooserDialog fc)
+		{
+			System.Collections.Generic.List<string> files = new System.Collections.Generic.List<string>();
+			IntPtr list = gtk_file_chooser_get_filenames(fc.Handle);
+			for (IntPtr node = list; node != IntPtr.Zero; node = System.Runtime.InteropServices.Marshal.ReadIntPtr(node, IntPtr.Size))
+				files.Add(GLib.Marshaller.FilenamePtrToStringGFree(System.Runtime.InteropServices.Marshal.ReadIntPtr(node)));
+			new GLib.SList(list, typeof(string), true, false).Dispose();
+			return files.ToArray();
 		}
 		
 		/// <summary>
@@ -188,6 +205,8 @@ namespace DocumentBurster
 				p.StartInfo.Verb = "open";  
                 p.StartInfo.UseShellExecute = true;
                 p.StartInfo.FileName = file;
+				// Mono shell-executes only programs, so on Unix the desktop's opener gets the file.
+				if (IsUnixLinuxOS()) { p.StartInfo.FileName = "xdg-open"; p.StartInfo.Arguments = "\"" + file + "\""; }
                 p.Start();
 			}else
 				Utils.ShowMessage(null, MessageType.Info, ButtonsType.Ok, "File not found.");

@@ -124,11 +124,49 @@ namespace DocumentBurster.Tests
 		public static List<string[]> Rows (TreeView view)
 		{
 			List<string[]> rows = new List<string[]> ();
-			view.Model.Foreach ((model, path, iter) => {
+			if (view.Model != null)
+				view.Model.Foreach ((model, path, iter) => {
 				rows.Add (Enumerable.Range (0, model.NColumns).Select (c => (model.GetValue (iter, c) ?? "").ToString ()).ToArray ());
 				return false;
 			});
 			return rows;
+		}
+
+		/// <summary>
+		/// Opens a screen from the main window's menu, as the user does.
+		/// </summary>
+		public static Actions Open (string menuAction)
+		{
+			Get<Gtk.Action> (new MainWindow (), menuAction).Activate ();
+			return Find<Actions> ();
+		}
+
+		/// <summary>
+		/// Answers the next file choosers with this file, a save dialog with its folder and name,
+		/// or cancels them when it is null. (GTK#'s Filenames is broken here: read only Filename.)
+		/// </summary>
+		public void Choose (string file)
+		{
+			OnDialog = dialog => {
+				FileChooserDialog chooser = (FileChooserDialog) dialog;
+				if (file == null) {
+					chooser.Respond (ResponseType.Cancel);
+					return;
+				}
+				if (chooser.Action == FileChooserAction.Save) {
+					chooser.SetCurrentFolder (Path.GetDirectoryName (file));
+					chooser.CurrentName = Path.GetFileName (file);
+				} else
+					chooser.SelectFilename (file);
+				WaitFor (() => chooser.Filename == file, 5000);
+				chooser.Respond (ResponseType.Accept);
+			};
+		}
+
+		public string Write (string file, string text)
+		{
+			File.WriteAllText (Path.Combine (Folder, file), text);
+			return Path.Combine (Folder, file);
 		}
 
 		public string Log ()
