@@ -11,9 +11,9 @@ log() {
 	echo "$(date '+%Y-%m-%d %H:%M:%S') INFO $*" >> logs/info.log
 }
 
-# value TAG FILE [N]: the text of the Nth <TAG> element of FILE (the first by default)
+# value TAG FILE SECTION: the text of the <TAG> element in the first <SECTION> of FILE
 value() {
-	sed -n "s:.*<$1>\(.*\)</$1>.*:\1:p" "$2" | sed -n "${3:-1}p"
+	sed -n "/<$3>/,/<\/$3>/{p;/<\/$3>/q;}" "$2" | sed -n "s:.*<$1>\(.*\)</$1>.*:\1:p"
 }
 
 # job INPUT TYPE ARGS...: a job file named as StatusUtils reads it, temp/NAME_TYPE_ID.job
@@ -49,9 +49,9 @@ case "$1" in
 		log "polling $2 started" ;;
 	-cec)
 		settings=config/burst/settings.xml
-		log "test email from $(value fromaddress $settings) to $(value to $settings) through $(value host $settings):$(value port $settings) ($settings)" ;;
+		log "test email from $(value fromaddress $settings emailserver) to $(value to $settings emailsettings) through $(value host $settings emailserver):$(value port $settings emailserver) ($settings)" ;;
 	-ctec)
-		log "test email from $(value fromaddress "$3" 2) through the Test Email Server $(value host "$3" 2):$(value port "$3" 2) ($3)" ;;
+		log "test email from $(value fromaddress "$3" qualityassurance) through the Test Email Server $(value host "$3" qualityassurance):$(value port "$3" qualityassurance) ($3)" ;;
 	-ctwlc)
 		log "test SMS from $3 to $5" ;;
 	-al | -cl)
@@ -62,7 +62,7 @@ case "$1" in
 			sed 's:</license>:<status>invalid</status></license>:' "$license" > "$license.new"
 		fi
 		mv "$license.new" "$license"
-		log "license key $(value key "$license"): invalid" ;;
+		log "license key $(value key "$license" license): invalid" ;;
 	*)
 		echo "documentburster.sh: unknown arguments: $*" >&2
 		exit 1 ;;

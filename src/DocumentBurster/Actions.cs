@@ -609,8 +609,9 @@ namespace DocumentBurster {
 			statusUtils = new StatusUtils(jobList, jobsStatus);	
 			// ActionsFetchStatus runs about every 750 ms on the GLib main loop, so it shares the
 			// UI thread with the widgets it updates. The timer keeps firing for as long as the
-			// handler returns true.
-			GLib.Timeout.Add (750, new GLib.TimeoutHandler (ActionsFetchStatus));
+			// handler returns true, and is removed with the dialog, whose status bar it updates.
+			uint statusTimer = GLib.Timeout.Add (750, new GLib.TimeoutHandler (ActionsFetchStatus));
+			this.Destroyed += delegate { GLib.Source.Remove (statusTimer); };
 			
 			// Only the burst screen swaps the title, icon and buttons and prepares the merge list.
 			// The other screens keep the defaults set above.

@@ -119,7 +119,8 @@ namespace DocumentBurster
 							listModel.SetValue (iterCells, 2, status);
 						
 							try {
-								DateTime submittedDate = DateTime.Parse ((string)listModel.GetValue (iterCells, 3));
+								// Read back in the day-first form DATE_FORMAT wrote it in.
+								DateTime submittedDate = DateTime.ParseExact ((string)listModel.GetValue (iterCells, 3), "d/M/yyyy HH:mm:ss", null);
 								DateTime now = DateTime.Now;
 								TimeSpan elapsed = now.Subtract (submittedDate);
 							

@@ -55,8 +55,14 @@ namespace DocumentBurster.Tests
 					Messages.Add (message.Text);
 					bool yesNo = message.ActionArea.Children.Any (b => ((Button) b).Label == Stock.Yes);
 					message.Respond (Answers.Count > 0 ? Answers.Dequeue () : yesNo ? ResponseType.Yes : ResponseType.Ok);
-				} else if (OnDialog != null)
-					OnDialog (dialog);
+				} else if (OnDialog != null) {
+					// Run apart from this timer, so that the dialogs it opens are answered too.
+					Action<Dialog> answer = OnDialog;
+					GLib.Timeout.Add (0, () => {
+						answer (dialog);
+						return false;
+					});
+				}
 			}
 			return true;
 		}
@@ -123,9 +129,14 @@ namespace DocumentBurster.Tests
 
 		public static List<string[]> Rows (TreeView view)
 		{
+			return Rows (view.Model);
+		}
+
+		public static List<string[]> Rows (TreeModel treeModel)
+		{
 			List<string[]> rows = new List<string[]> ();
-			if (view.Model != null)
-				view.Model.Foreach ((model, path, iter) => {
+			if (treeModel != null)
+				treeModel.Foreach ((model, path, iter) => {
 				rows.Add (Enumerable.Range (0, model.NColumns).Select (c => (model.GetValue (iter, c) ?? "").ToString ()).ToArray ());
 				return false;
 			});
@@ -177,8 +188,12 @@ namespace DocumentBurster.Tests
 		public void Dispose ()
 		{
 			GLib.Source.Remove (timer);
+			// The main window's status timer lives as long as the program, so it is only hidden.
 			foreach (Window window in Window.ListToplevels ())
-				window.Destroy ();
+				if (window is MainWindow)
+					window.Hide ();
+				else
+					window.Destroy ();
 			Pump (100);
 		}
 	}
