@@ -86,7 +86,7 @@ namespace DocumentBurster.Tests
 		}
 
 		[Fact]
-		public void TestRunPassesTheListOfTokens ()
+		public void TestRunPassesTheChosenTokens ()
 		{
 			string report = Write ("Payslips.pdf", "%PDF");
 			Actions actions = Open ("MergeBurstAndTraceAction");
@@ -94,8 +94,43 @@ namespace DocumentBurster.Tests
 			Get<Entry> (actions, "txtRunTestListOfTokens").Text = "a,b";
 			Click (actions, "btnRunTestRun");
 			Assert.True (WaitForMessage ("Job Finished."));
-			Assert.Contains ("Are you sure you want to test list of tokens: [a,b]?", Messages);
-			Assert.Contains ("test job Payslips: -f " + report + TEMPLATE + " -tl a,b", Log ());
+			Get<Entry> (actions, "txtRunTestRandom").Text = "3";
+			Click (actions, "btnRunTestRun");
+			Assert.True (WaitFor (() => Messages.Count (m => m == "Job Finished.") == 2));
+			Get<RadioButton> (actions, "btnRunTestLAllTokens").Active = true;
+			Click (actions, "btnRunTestRun");
+			Assert.True (WaitFor (() => Messages.Count (m => m == "Job Finished.") == 3));
+			Assert.Equal (new[] { "Are you sure you want to test list of tokens: [a,b]?", "Are you sure you want to test 3 random tokens?", "Are you sure you want to test all tokens?" }, Messages.Where (m => m.Contains ("test")));
+			foreach (string tokens in new[] { " -tl a,b", " -tr 3", " -ta" })
+				Assert.Contains ("test job Payslips: -f " + report + TEMPLATE + tokens + "\n", Log ());
+		}
+
+		/// <summary>
+		/// The Select and Browse buttons fill their fields, the View buttons browse their folders
+		/// or logs, and Close closes the screen.
+		/// </summary>
+		[Fact]
+		public void ButtonsChooseBrowseAndClose ()
+		{
+			Actions actions = Open ("MergeBurstAndTraceAction");
+			foreach (string[] names in new[] { new[] { "btnPDFPath", "txtPDFPath", "r.pdf" }, new[] { "btnRunTestPDFPath", "txtRunTestPDFPath", "r.pdf" }, new[] { "btnBrowsePollFolder", "txtPollFolderPath", "docs" } }) {
+				string file = Path.Combine (Folder, names[2]);
+				Write ("r.pdf", "%PDF");
+				Choose (file);
+				Click (actions, names[0]);
+				Assert.Equal (file, Get<Entry> (actions, names[1]).Text);
+			}
+			string titles = "";
+			OnDialog = dialog => {
+				titles += dialog.Title + "|";
+				dialog.Respond (ResponseType.Cancel);
+			};
+			foreach (string button in new[] { "btnViewBurstedFiles", "btnViewBurstedFilesMerge", "btnViewGeneratedFiles", "btnViewBurstedFilesRunTest", "btnViewAllLogs", "btnViewQuarantined", "btnViewErrorLogFile", "btnViewWarnLogFile" })
+				Click (actions, button);
+			Assert.Equal ("Browse Generated Reports|Browse Generated Reports|Browse Generated Reports|Browse Generated Reports|Browse Log Files|Browse Quarantined Reports|", titles);
+			Assert.Equal (new[] { "File not found.", "File not found." }, Messages.Skip (1));
+			Click (actions, "buttonOkBurst");
+			Assert.Null (Find<Actions> ());
 		}
 
 		[Fact]

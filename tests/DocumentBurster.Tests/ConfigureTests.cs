@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Gtk;
@@ -29,14 +30,17 @@ namespace DocumentBurster.Tests
 			TreeView tree = Get<TreeView> (actions, "configTree");
 			tree.ExpandAll ();
 			Assert.Equal (rows.Split ('|').Select (row => row.Split (':')[0]), Rows (tree).Select (row => row[1]));
-			int index = 0;
+			List<TreePath> paths = new List<TreePath> ();
 			tree.Model.Foreach ((model, path, iter) => {
-				int[] pages = rows.Split ('|')[index++].Split (':')[1].Split (' ').Select (int.Parse).ToArray ();
-				tree.Selection.SelectPath (path);
-				Assert.Equal (pages[0], tab.CurrentPage);
-				Assert.Equal (pages.OrderBy (p => p), Enumerable.Range (0, tab.NPages).Where (p => tab.GetNthPage (p).Visible));
+				paths.Add (path.Copy ());
 				return false;
 			});
+			for (int row = 0; row < paths.Count; row++) {
+				int[] pages = rows.Split ('|')[row].Split (':')[1].Split (' ').Select (int.Parse).ToArray ();
+				tree.Selection.SelectPath (paths[row]);
+				Assert.Equal (pages[0], tab.CurrentPage);
+				Assert.Equal (pages.OrderBy (p => p), Enumerable.Range (0, tab.NPages).Where (p => tab.GetNthPage (p).Visible));
+			}
 		}
 
 		[Fact]
@@ -52,6 +56,8 @@ namespace DocumentBurster.Tests
 			Get<RadioButton> (actions, "rbIfFailsHalt").Active = true;
 			Click (actions, "buttonOk");
 			Assert.Equal ("Configuration 'Settings' saved.", Messages.Last ());
+			Get<Entry> (actions, "txtHost").Text = "cancelled.example.test";
+			Click (actions, "buttonCancel");
 			Config config = new Config ();
 			config.Load ();
 			Config.DocumentBurster.Settings settings = config.documentburster.settings;
@@ -103,6 +109,41 @@ namespace DocumentBurster.Tests
 			Assert.Equal ("$input_document_name$", Get<TextView> (actions, "txtSMSMessage").Buffer.Text);
 		}
 
+		/// <summary>
+		/// Each Variables button fills its own field, each Select button its folder, and each Clear
+		/// Errors button deletes the error log.
+		/// </summary>
+		[Fact]
+		public void ButtonsReachTheirFields ()
+		{
+			Actions actions = Open ("ConfigureAction");
+			foreach (string pair in ("btnBurstFileNameVariables txtBurstFileName|btnOutputFolderVariables txtOutputFolder|btnBackupFolderVariables txtBackupFolder|btnQuarantineFolderVariables txtQuarantineFolder|"
+				+ "btnSenderNameVariables txtSenderName|btnSenderEmailAddressVariables txtSenderEmailAddress|btnSenderHostVariables txtHost|btnUsrNameVariables txtUserName|btnPasswordVariables txtPassword|btnPortVariables txtPort|"
+				+ "btnToVariables txtTo|btnCCVariables txtCC|btnBCCVariables txtBCC|btnMessageVariables txtMessage|btnArchiveFilleNameVariables txtArchiveFileName|btnUploadCommandVariables txtUploadCommand|"
+				+ "btnFileShareVariables txtFileShareCommand|btnFTPsVariables txtFTPsCommand|btnSFTPVariables txtSFTPCommand|btnHTTPVariables txtHTTPCommand|btnSMSFromNumberVariables txtFromTelephoneNumber|"
+				+ "btnSMSToNumberVariables txtToTelephoneNumber|btnDocumentBursterPortalVariables txtDocumentBursterPortalCommand|btnWordPressCommandVariables txtWordPressCommand|"
+				+ "btnTestServerSenderNameVariables txtTestServerSenderName|btnTestServerSenderEmailAddressVariables txtTestServerSenderEmailAddress").Split ('|')) {
+				string[] names = pair.Split (' ');
+				Click (actions, names[0]);
+				Variables variables = Find<Variables> ();
+				Get<NodeView> (variables, "variables").Selection.SelectPath (new TreePath ("0"));
+				Click (variables, "buttonOk");
+				Widget field = Get<Widget> (actions, names[1]);
+				Assert.Equal ("$input_document_name$", field is Entry ? ((Entry) field).Text : ((TextView) field).Buffer.Text);
+			}
+			foreach (string pair in "btnOutputFolder txtOutputFolder|btnBackupFolder txtBackupFolder|btnQuarantineFolder txtQuarantineFolder|btnConfigPollFolder txtPollFolder".Split ('|')) {
+				string[] names = pair.Split (' ');
+				Choose (Path.Combine (Folder, "docs"));
+				Click (actions, names[0]);
+				Assert.Equal (Path.Combine (Folder, "docs"), Get<Entry> (actions, names[1]).Text);
+			}
+			foreach (string button in new[] { "btnClearErrors1", "btnClearTwilioErrors", "btnTestEmailServerClearErrors" }) {
+				Write ("logs/errors.log", "error");
+				Click (actions, button);
+				Assert.False (File.Exists ("logs/errors.log"), button);
+			}
+		}
+
 		[Fact]
 		public void MessageTabsTemplatesAndZoom ()
 		{
@@ -113,6 +154,8 @@ namespace DocumentBurster.Tests
 			Get<CheckButton> (actions, "chkHTML").Active = true;
 			Assert.True (tab.GetNthPage (0).Visible);
 			Assert.Equal (0, tab.CurrentPage);
+			Get<CheckButton> (actions, "chkHTML").Release ();
+			Assert.StartsWith ("Please consider to provide an alternative plain text message", Messages.Last ());
 			tab.CurrentPage = 1;
 			message.Buffer.Text = "Hello";
 			Choose (Path.Combine (Folder, "templates", "welcome"));
@@ -147,6 +190,10 @@ namespace DocumentBurster.Tests
 				Click (actions, "btnAddAttachment");
 			}
 			list.Selection.SelectPath (new TreePath ("0"));
+			Click (actions, "btnDownAttachment");
+			Assert.Equal (new[] { "b.pdf", "a.pdf" }, Rows (list).Select (row => row[0]));
+			Click (actions, "btnUpAttachment");
+			Assert.Equal (new[] { "a.pdf", "b.pdf" }, Rows (list).Select (row => row[0]));
 			Click (actions, "btnDownAttachment");
 			list.Selection.SelectPath (new TreePath ("0"));
 			OnDialog = dialog => {

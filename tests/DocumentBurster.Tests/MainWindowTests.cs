@@ -22,6 +22,12 @@ namespace DocumentBurster.Tests
 			Assert.Equal ("No jobs", Rows (Get<NodeView> (window, "jobList"))[0][0]);
 			Assert.Equal (new[] { "Actions", "View", "Help" }, Get<MenuBar> (window, "mainmenu").Children.Select (item => ((Label) ((MenuItem) item).Child).Text));
 			Assert.Equal (17, Get<Toolbar> (window, "QuitActionToolbar").NItems);
+			foreach (string action in new[] { "MergeBurstAndTraceActionToolbar", "configure16Action", "templates16Action" })
+				Get<Gtk.Action> (window, action).Activate ();
+			Assert.Equal (new[] { "ConfigScreen", "BurstScreen", "ConfigurationTemplatesScreen" },
+				Window.ListToplevels ().OfType<Actions> ().Select (actions => Get<Actions.ActionsScreen> (actions, "currentScreen")).OrderBy (screen => screen).Select (screen => screen.ToString ()));
+			Get<Gtk.Action> (window, "logo16Action").Activate ();
+			Assert.NotNull (Find<About> ());
 		}
 
 		[Fact]
@@ -53,17 +59,17 @@ namespace DocumentBurster.Tests
 			Directory.CreateDirectory ("output");
 			Directory.CreateDirectory ("quarantine");
 			MainWindow window = new MainWindow ();
-			foreach (string action in new[] { "ViewINFOLogAction", "ViewErrorLogActionToolbar", "ViewWarnLogActionMenu" })
+			foreach (string action in new[] { "ViewINFOLogAction", "logging16Action", "ViewErrorLogActionMenu", "ViewErrorLogActionToolbar", "ViewWarnLogActionMenu", "ViewWarnLogActionToolbar" })
 				Get<Gtk.Action> (window, action).Activate ();
-			Assert.Equal (new[] { "File not found.", "File not found.", "File not found." }, Messages);
+			Assert.Equal (Enumerable.Repeat ("File not found.", 6), Messages);
 			List<string> choosers = new List<string> ();
 			OnDialog = dialog => {
 				choosers.Add (dialog.Title + " " + ((FileChooserDialog) dialog).CurrentFolder);
 				dialog.Respond (ResponseType.Cancel);
 			};
-			foreach (string action in new[] { "viewgenerated16Action", "ViewAllLogFilesActionToolbar", "ViewQuarantinedActionMenu", "helpAction" })
+			foreach (string action in new[] { "ViewGeneratedReportsAction", "viewgenerated16Action", "ViewALLLogFilesAction", "ViewAllLogFilesActionToolbar", "ViewQuarantinedActionMenu", "ViewQuarantinedActionToolbar", "helpAction", "helpAction1" })
 				Get<Gtk.Action> (window, action).Activate ();
-			Assert.Equal (new[] { "Browse Generated Reports output", "Browse Log Files logs", "Browse Quarantined Reports quarantine", "Documentation docs" }, choosers.Select (c => c.Replace (Folder + "/", "")));
+			Assert.Equal (new[] { "Browse Generated Reports output", "Browse Log Files logs", "Browse Quarantined Reports quarantine", "Documentation docs" }.SelectMany (c => new[] { c, c }), choosers.Select (c => c.Replace (Folder + "/", "")));
 		}
 
 		[Fact]

@@ -20,6 +20,7 @@ namespace DocumentBurster.Tests
 	public class ProgramFolder : IDisposable
 	{
 		static bool initialized;
+		static object unhandled;
 		public readonly string Folder;
 		public readonly List<string> Messages = new List<string> ();
 		public readonly Queue<ResponseType> Answers = new Queue<ResponseType> ();
@@ -31,6 +32,11 @@ namespace DocumentBurster.Tests
 		{
 			if (!initialized) {
 				Application.Init ();
+				// An exception in a handler fails the test instead of ending the test host.
+				GLib.ExceptionManager.UnhandledException += args => {
+					unhandled = unhandled ?? args.ExceptionObject;
+					args.ExitApplication = false;
+				};
 				initialized = true;
 			}
 			string build = AppDomain.CurrentDomain.BaseDirectory;
@@ -188,13 +194,17 @@ namespace DocumentBurster.Tests
 		public void Dispose ()
 		{
 			GLib.Source.Remove (timer);
-			// The main window's status timer lives as long as the program, so it is only hidden.
+			// The main window's status timer lives as long as the program, so it is only hidden;
+			// the toolkit's own popup windows are left to their widgets.
 			foreach (Window window in Window.ListToplevels ())
 				if (window is MainWindow)
 					window.Hide ();
-				else
+				else if (window is Dialog)
 					window.Destroy ();
 			Pump (100);
+			object exception = unhandled;
+			unhandled = null;
+			Assert.Null (exception);
 		}
 	}
 }

@@ -35,6 +35,22 @@ namespace DocumentBurster.Tests
 		}
 
 		[Fact]
+		public void TestServerOffersTheSenderOnlyWhereItDiffers ()
+		{
+			string settings = File.ReadAllText ("config/burst/settings.xml").Replace ("<name></name>", "<name>Alice</name>");
+			int address = settings.IndexOf ("<fromaddress></fromaddress>");
+			Write ("config/burst/settings.xml", settings.Substring (0, address) + "<fromaddress>alice@example.test</fromaddress>" + settings.Substring (address + 27));
+			Actions actions = Open ("ConfigureAction");
+			CheckButton copyName = Get<CheckButton> (actions, "chkTestEmailServerCopyFromName");
+			CheckButton copyAddress = Get<CheckButton> (actions, "chkTestEmailServerCopyFromEmailAddress");
+			Assert.False (copyName.Visible);
+			Assert.True (copyAddress.Visible);
+			Assert.Equal ("Use alice@example.test", copyAddress.Label);
+			copyAddress.Active = true;
+			Assert.Equal ("alice@example.test", Get<Entry> (actions, "txtTestServerSenderEmailAddress").Text);
+		}
+
+		[Fact]
 		public void FolderPathStopsAtTheFirstVariable ()
 		{
 			Assert.Equal ("/home/u/reports", Utils.GetFolderPathWithoutVariables ("/home/u/reports/${x}/y"));
