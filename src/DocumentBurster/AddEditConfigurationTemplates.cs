@@ -75,8 +75,11 @@ namespace DocumentBurster
 			TreeIter iter;
 			copyValuesFrom = "";
 			// Copying a file over itself would delete it first, so its own file copies nothing.
-			if (cmbCopyValuesFrom.GetActiveIter (out iter) && !cmbCopyValuesFrom.Model.GetValue (iter, 1).Equals (templatePath))
-				copyValuesFrom = cmbCopyValuesFrom.Model.GetValue (iter, 1).ToString ();
+			if (cmbCopyValuesFrom.GetActiveIter (out iter)) {
+				string chosen = cmbCopyValuesFrom.Model.GetValue (iter, 1).ToString ();
+				if (!chosen.Equals (templatePath))
+					copyValuesFrom = chosen;
+			}
 			configurationTemplateName = txtConfigurationTemplateName.Text;
 		}
 
