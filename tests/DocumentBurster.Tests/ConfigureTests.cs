@@ -90,7 +90,7 @@ namespace DocumentBurster.Tests
 		[Fact]
 		public void VariablesAreInsertedAtTheCaret ()
 		{
-			Write ("config/burst/settings.xml", File.ReadAllText ("config/burst/settings.xml").Replace ("<numberofuservariables></numberofuservariables>", "<numberofuservariables>2</numberofuservariables>"));
+			EditSettings ("<numberofuservariables></numberofuservariables>", "<numberofuservariables>2</numberofuservariables>");
 			Actions actions = Open ("ConfigureAction");
 			Entry subject = Get<Entry> (actions, "txtSubject");
 			subject.Text = "Report  for you";

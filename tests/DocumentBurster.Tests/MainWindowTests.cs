@@ -55,7 +55,8 @@ namespace DocumentBurster.Tests
 		[Fact]
 		public void ViewAndHelpMenusOpenLogsAndFolders ()
 		{
-			Write ("config/burst/settings.xml", File.ReadAllText ("config/burst/settings.xml").Replace ("<outputfolder></outputfolder>", "<outputfolder>output/$burst_token$</outputfolder>").Replace ("<quarantinefolder></quarantinefolder>", "<quarantinefolder>quarantine</quarantinefolder>"));
+			EditSettings ("<outputfolder></outputfolder>", "<outputfolder>output/$burst_token$</outputfolder>");
+			EditSettings ("<quarantinefolder></quarantinefolder>", "<quarantinefolder>quarantine</quarantinefolder>");
 			Directory.CreateDirectory ("output");
 			Directory.CreateDirectory ("quarantine");
 			MainWindow window = new MainWindow ();
@@ -75,7 +76,7 @@ namespace DocumentBurster.Tests
 		[Fact]
 		public void AboutShowsTheVersionFromTheSettings ()
 		{
-			Write ("config/burst/settings.xml", File.ReadAllText ("config/burst/settings.xml").Replace ("<version>2.2</version>", "<version>9.1</version>"));
+			EditSettings ("<version>2.2</version>", "<version>9.1</version>");
 			Get<Gtk.Action> (new MainWindow (), "AboutAction").Activate ();
 			Assert.Equal ("    9.1", Get<Label> (Find<About> (), "tab1row2").Text);
 		}

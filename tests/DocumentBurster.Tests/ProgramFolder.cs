@@ -186,6 +186,14 @@ namespace DocumentBurster.Tests
 			return Path.Combine (Folder, file);
 		}
 
+		/// <summary>
+		/// Replaces text in the program's settings.xml, as an edit by hand would.
+		/// </summary>
+		public void EditSettings (string text, string replacement)
+		{
+			Write ("config/burst/settings.xml", File.ReadAllText ("config/burst/settings.xml").Replace (text, replacement));
+		}
+
 		public string Log ()
 		{
 			return File.Exists ("logs/info.log") ? File.ReadAllText ("logs/info.log") : "";

@@ -62,7 +62,7 @@ namespace DocumentBurster.Tests
 		[Fact]
 		public void LoggingPageClearsLogsAndQuarantinedFiles ()
 		{
-			Write ("config/burst/settings.xml", File.ReadAllText ("config/burst/settings.xml").Replace ("<quarantinefolder></quarantinefolder>", "<quarantinefolder>quarantine/$burst_token$</quarantinefolder>"));
+			EditSettings ("<quarantinefolder></quarantinefolder>", "<quarantinefolder>quarantine/$burst_token$</quarantinefolder>");
 			Directory.CreateDirectory ("quarantine/2026");
 			Write ("quarantine/2026/a.pdf", "");
 			Actions actions = Open ("MergeBurstAndTraceAction");

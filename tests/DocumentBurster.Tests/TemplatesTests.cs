@@ -15,7 +15,7 @@ namespace DocumentBurster.Tests
 		[Fact]
 		public void AddCopiesATemplateThatTheOtherScreensList ()
 		{
-			Write ("config/burst/settings.xml", File.ReadAllText ("config/burst/settings.xml").Replace ("<to></to>", "<to>boss@example.test</to>"));
+			EditSettings ("<to></to>", "<to>boss@example.test</to>");
 			Actions actions = Open ("ConfigurationTemplatesAction");
 			NodeView list = Get<NodeView> (actions, "configurationTemplatesList");
 			Assert.Equal (new[] { "Settings", SETTINGS }, Rows (list).Single ().Take (2));
