@@ -26,8 +26,9 @@ public partial class About : Gtk.Dialog
     imageBuffers[2] = Gdk.Pixbuf.LoadFromResource("DocumentBurster.resources.schedule_about.PNG");
 
     // The callback runs on the GTK main loop, so it may touch widgets directly; it keeps firing
-    // for as long as it returns true.
-    GLib.Timeout.Add(750,ChangeImage);     // repeat every 750 milliseconds
+    // for as long as it returns true, and is removed with the dialog, whose image it sets.
+    uint imageTimer = GLib.Timeout.Add(750,ChangeImage);     // repeat every 750 milliseconds
+    this.Destroyed += delegate { GLib.Source.Remove(imageTimer); };
 	}
 
   private bool ChangeImage()

@@ -325,9 +325,9 @@ namespace DocumentBurster
 			else
 				fullnameStyle = text;
 
-			// The text is placed into Pango markup without escaping, so characters such as '&' or
-			// '<' in a template name change how the markup is parsed.
-			return "<span font_desc=\"Calibri 14\"><i>" + fullnameStyle + "</i></span>";
+			// The text is escaped, so characters such as '&' or '<' in a template name show as
+			// written.
+			return "<span font_desc=\"Calibri 14\"><i>" + GLib.Markup.EscapeText(fullnameStyle) + "</i></span>";
 		}
 
 		/// <summary>
@@ -453,6 +453,8 @@ namespace DocumentBurster
 			}
 
 			configTree.Model = treeStore;
+			// FillTree runs again on each template switch, so the handler is attached only once.
+			configTree.Selection.Changed -= new EventHandler(OnConfigTreeClickEvent);
 			configTree.Selection.Changed += new EventHandler(OnConfigTreeClickEvent);
 			// Path 0:0 opens the first root node so its children are visible. On the flat burst
 			// and templates lists there is no 0:0, so nothing expands.

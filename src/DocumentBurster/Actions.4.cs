@@ -831,10 +831,8 @@ namespace DocumentBurster
 			if ( Utils.IsUnixLinuxOS() ) {
 				
 				MessageDialog messageDialog = new MessageDialog(this , DialogFlags.Modal , MessageType.Info , ButtonsType.Ok , "Test Email Server is available on Windows. Please contact support@vendor.example for learning about alternative ways to test your emails on Unix like systems.");
-				ResponseType response = (ResponseType) messageDialog.Run();
-				
-				if ( response == ResponseType.Ok)
-					messageDialog.Destroy();	
+				messageDialog.Run();
+				messageDialog.Destroy();
 				
 			} else {
 				
@@ -850,6 +848,8 @@ namespace DocumentBurster
 						
 					RunScript ( command , "The command to start the Test Email Server was initiated. Wait for few seconds to see the Test Email Server started. Once the Test Server is started you can minimize the program in the systray by closing its window." , false );
 						
+				} else {
+					messageDialog.Destroy();
 				}
 			}
 		}

@@ -92,9 +92,8 @@ namespace DocumentBurster
 			this.firsttablayout.PackStart (this.tab1row5, false, false, 0);
 			this.tab1row6 = CreateRow ("tab1row6", global::Mono.Unix.Catalog.GetString ("<b>Copyright</b>"));
 			this.firsttablayout.PackStart (this.tab1row6, false, false, 0);
-			// This string holds a literal ampersand but is parsed as markup by CreateRow, so Pango
-			// may reject it and show it incorrectly.
-			this.tab1row7 = CreateRow ("tab1row7", global::Mono.Unix.Catalog.GetString ("    (c) 2008-2016 WelveLor Systems & Consulting Ltd."));
+			// CreateRow parses the text as markup, so the ampersand is written as an entity.
+			this.tab1row7 = CreateRow ("tab1row7", global::Mono.Unix.Catalog.GetString ("    (c) 2008-2016 WelveLor Systems &amp; Consulting Ltd."));
 			this.firsttablayout.PackStart (this.tab1row7, false, false, 0);
 
 			this.lblAbout = new global::Gtk.Label ();

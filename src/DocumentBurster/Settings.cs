@@ -46,10 +46,12 @@ namespace DocumentBurster
       reader.XmlResolver = null;
       // Replaces the whole object graph, so any reference held to the previous documentburster or
       // its settings keeps the old values.
-      documentburster = (DocumentBurster) serializer.Deserialize (reader);
-      // Closing the reader also closes the underlying file stream; an exception in Deserialize
-      // skips this and leaves the file open.
-      reader.Close();
+      // Closing the reader also closes the underlying file stream, even when Deserialize throws.
+      try {
+        documentburster = (DocumentBurster) serializer.Deserialize (reader);
+      } finally {
+        reader.Close();
+      }
     }
 
     /// <summary>

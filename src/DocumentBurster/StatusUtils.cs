@@ -72,6 +72,8 @@ namespace DocumentBurster
 			DirectoryInfo tempFiles = new DirectoryInfo (Directory.GetCurrentDirectory () + "/temp");
 			FileInfo[] jobFiles = tempFiles.GetFiles ("*.job");
 			
+			// The previous count is popped first, so the status bar's stack holds one message.
+			statusBar.Pop (1);
 			statusBar.Push (1, jobFiles.Length + " report(s) in queue");
 			
 			if (jobFiles.Length == 0) {
@@ -237,15 +239,15 @@ namespace DocumentBurster
 		}
 		
 		/// <summary>
-		/// The text before the first dot of the shown name is matched as a substring of the file
-		/// name, and the submission time must match exactly.
+		/// The shown name must be the one the file name gives, and the submission time must match
+		/// exactly.
 		/// </summary>
 		private bool SameJob (string documentName, string submitted, FileInfo jobFile)
 		{		
-			string documentNameEx = documentName.Split ('.')[0];
+			string documentNameEx = ParseFileName (jobFile);
 			string submitTimeEx = ParseSubmissionTime (jobFile);
 			
-			if (jobFile.Name.Contains (documentNameEx) && submitTimeEx.Equals (submitted)) return true;
+			if (documentNameEx.Equals (documentName) && submitTimeEx.Equals (submitted)) return true;
 			else return false;
 		}
 	}

@@ -234,8 +234,9 @@ namespace DocumentBurster
 		
 		public static void ShowMessage(Gtk.Window parent, MessageType msgType, ButtonsType btnType, string message)
 		{
+			// The message is plain text, so a name holding '&' or '<' shows as written.
 			MessageDialog md = new MessageDialog(parent, DialogFlags.Modal, 
-                msgType, btnType, 
+                msgType, btnType, false,
 				message);				
 			md.Run();
 			md.Destroy();
@@ -302,7 +303,7 @@ namespace DocumentBurster
 		public static ResponseType AskQuestion(Gtk.Window parent, string message)
 		{			
 			MessageDialog md = new MessageDialog (parent, DialogFlags.Modal, 
-                MessageType.Question, ButtonsType.YesNo, message);
+                MessageType.Question, ButtonsType.YesNo, false, message);
 			ResponseType response = (ResponseType)md.Run ();
 			md.Destroy();
             return response;

@@ -264,9 +264,9 @@ namespace DocumentBurster
 			if (endMessage != null && endMessage.Length > 0)
 				message = endMessage;
 			
-			// Exited is raised on another thread, so the handler hands its work to the GTK main
-			// thread.
-			proc.Exited += delegate { Gtk.Application.Invoke(delegate {
+			// Exited is raised on another thread, so the handler releases the finished process and
+			// hands its work to the GTK main thread.
+			proc.Exited += delegate { proc.Dispose(); Gtk.Application.Invoke(delegate {
 				MessageDialog alert2 = new MessageDialog(this, DialogFlags.Modal, MessageType.Info, ButtonsType.Ok, message);
 				
 				if (refreshLicense)
@@ -845,9 +845,9 @@ namespace DocumentBurster
 				{
 					ResponseType response;
 					
-					// When only one row is left, the question asks about sending without
-					// attachments. The same wording is used for the merge list.
-					if (store.IterNChildren() == 1)
+					// When only one attachment is left, the question asks about sending without
+					// attachments.
+					if (store.IterNChildren() == 1 && list == attachmentsList)
 						response = Utils.AskQuestion(this, "Are you sure you want to send your emails without any attachment?");
 					else
 						response = Utils.AskQuestion(this, "Delete selected item?");					

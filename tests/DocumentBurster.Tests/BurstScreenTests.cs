@@ -20,6 +20,9 @@ namespace DocumentBurster.Tests
 			Get<Entry> (actions, "txtPDFPath").Text = report;
 			Click (actions, "btnBurstPDF");
 			Assert.True (WaitFor (() => Rows (Get<NodeView> (actions, "jobList")).Any (row => row[0] == "Invoices.pdf" && row[1] == "burst")));
+			// The engine ends while the main loop is busy: its message waits for the GTK main thread.
+			System.Threading.Thread.Sleep (3000);
+			Assert.DoesNotContain ("Job Finished.", Messages);
 			Assert.True (WaitForMessage ("Job Finished."));
 			Assert.Contains ("burst job Invoices: -f " + report + TEMPLATE, Log ());
 			Assert.Equal (new[] { "Are you sure you want to post another job?", "Operation in progress. Please press OK and wait for job completion." }, Messages.Skip (1).Take (2));

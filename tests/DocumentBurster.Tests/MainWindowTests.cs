@@ -77,8 +77,18 @@ namespace DocumentBurster.Tests
 		public void AboutShowsTheVersionFromTheSettings ()
 		{
 			EditSettings ("<version>2.2</version>", "<version>9.1</version>");
+			List<string> warnings = new List<string> ();
+			uint handler = GLib.Log.SetLogHandler ("Gtk", GLib.LogLevelFlags.Warning, (domain, level, message) => warnings.Add (message));
 			Get<Gtk.Action> (new MainWindow (), "AboutAction").Activate ();
-			Assert.Equal ("    9.1", Get<Label> (Find<About> (), "tab1row2").Text);
+			GLib.Log.RemoveLogHandler ("Gtk", handler);
+			About about = Find<About> ();
+			Assert.Equal ("    9.1", Get<Label> (about, "tab1row2").Text);
+			Assert.DoesNotContain (warnings, warning => warning.Contains ("markup"));
+			// Closing stops the rotating images.
+			Click (about, "buttonOk");
+			int image = Get<int> (about, "imageIndex");
+			Pump (1000);
+			Assert.Equal (image, Get<int> (about, "imageIndex"));
 		}
 
 		[Fact]
