@@ -197,9 +197,7 @@ namespace DocumentBurster
 		private bool FoundJobFile (string documentName, string submitted, FileInfo[] jobFiles)
 		{
 			foreach (FileInfo jobFile in jobFiles) {
-				string name = ParseFileName (jobFile);
-				string time = ParseSubmissionTime (jobFile);				
-				if (name.Equals (documentName) && time.Equals (submitted)) return true;
+				if (SameJob (documentName, submitted, jobFile)) return true;
 			}
 			
 			return false;		
