@@ -111,37 +111,37 @@ namespace DocumentBurster
 			
 			if (context.Equals(Context.ConfigEmail))
 			{
-				// The email context also shows pages 6, 7 and 8, and page 22, which is the same
-				// page the jobs-status branch below shows.
-				configTab.GetNthPage(6).Show();
-				configTab.GetNthPage(7).Show();
-				configTab.GetNthPage(8).Show();
-				configTab.GetNthPage(22).Show();
+				// The email context also shows the message, attachments and cloud email pages, and
+				// the logging page, which is the same page the jobs-status branch below shows.
+				configTab.GetNthPage((int)Context.ConfigEmailMessage).Show();
+				configTab.GetNthPage((int)Context.ConfigAttachments).Show();
+				configTab.GetNthPage((int)Context.ExchangeVsCloudEmail).Show();
+				configTab.GetNthPage((int)Context.Logging).Show();
 			}
 			
 			if (context.Equals(Context.ConfigTwilio))
 			{
-				// The Twilio context also shows pages 14 and 15 beside its own page.
-				configTab.GetNthPage(14).Show();
-				configTab.GetNthPage(15).Show();
-				configTab.GetNthPage(22).Show();
+				// The Twilio context also shows the SMS message page beside its own page.
+				configTab.GetNthPage((int)Context.ConfigTwilio).Show();
+				configTab.GetNthPage((int)Context.ConfigSMSMessage).Show();
+				configTab.GetNthPage((int)Context.Logging).Show();
 			}
 			
 			if (context.Equals(Context.ConfigAdvanced))
-				configTab.GetNthPage(21).Show();
+				configTab.GetNthPage((int)Context.ConfigErrorHandling).Show();
 			
-			// Page 22 and the jobs status bar appear on every page of the burst screen, and on the
-			// email, quality assurance and Twilio pages of any screen.
+			// The logging page and the jobs status bar appear on every page of the burst screen,
+			// and on the email, quality assurance and Twilio pages of any screen.
 			if (currentScreen.Equals(ActionsScreen.BurstScreen) || context.Equals(Context.ConfigEmail)
 				|| context.Equals(Context.ConfigQualityAssurance) || context.Equals(Context.ConfigTwilio))
 			{	
-				configTab.GetNthPage(22).Show();
+				configTab.GetNthPage((int)Context.Logging).Show();
 				jobsStatus.Visible = true;
 			}
 			
-			// Page 23 shows on every screen except the configuration templates screen.
+			// The license page shows on every screen except the configuration templates screen.
 			if (!currentScreen.Equals(ActionsScreen.ConfigurationTemplatesScreen))
-				configTab.GetNthPage(23).Show();
+				configTab.GetNthPage((int)Context.License).Show();
 				
 			// Selecting the page comes last, after all show and hide calls, so the notebook ends
 			// up on the context page rather than on a companion page.

@@ -181,8 +181,7 @@ namespace DocumentBurster
 			 // dialog is gone afterwards.
 			 addEditConfigurationTemplates.Destroy();
 			
-			 // -5 is the value of Gtk's ResponseType.Ok.
-			 if ( response == -5 )
+			 if ( response == (int) ResponseType.Ok )
 			 	AddConfigurationTemplate ( configurationTemplateName , copyValuesFrom );
 			 
 		}
@@ -237,7 +236,7 @@ namespace DocumentBurster
 				
 				addEditConfigurationTemplates.Destroy();
 			
-				if ( response == -5 ) {
+				if ( response == (int) ResponseType.Ok ) {
 					
 					// Only the display name, copy-from and status change here. The path in column
 					// 1 keeps its first value, so a renamed template is still saved to its old
