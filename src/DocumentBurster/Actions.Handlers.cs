@@ -34,7 +34,7 @@ namespace DocumentBurster
 			if (selection.GetSelected(out model, out iter))
 			{	
 				string selectedLabel = model.GetValue(iter, 1).ToString();
-				Gdk.Pixbuf selectedImage = ((Gdk.Pixbuf)model.GetValue(iter, 0));
+				Gdk.Pixbuf selectedImage = (Gdk.Pixbuf)model.GetValue(iter, 0);
 				
 				lblConfigTop.LabelProp = GetScreenTopLabelMarkup(selectedLabel);
 				imgConfig.Pixbuf = selectedImage;	

@@ -136,7 +136,7 @@ namespace DocumentBurster
 				// Each burst-screen action label is struck through when its option is off, and
 				// restored as plain text with markup off when it is on. All four actions share the
 				// same state.
-				if ((config.documentburster.settings.sendfiles == false))
+				if (config.documentburster.settings.sendfiles == false)
 				{
 					lblDeliverBurstBurst.UseMarkup = true;
 					lblDeliverBurstBurst.LabelProp = GetDisabledOptionMarkup(labelDeliver);
@@ -165,7 +165,7 @@ namespace DocumentBurster
 					lblDeliverBurstRunTest.LabelProp = labelDeliver;
 				}
 
-				if ((config.documentburster.settings.deletefiles == false))
+				if (config.documentburster.settings.deletefiles == false)
 				{
 					lblDeleteBurstedBurst.UseMarkup = true;
 					lblDeleteBurstedBurst.LabelProp = GetDisabledOptionMarkup(labelDelete);
@@ -194,7 +194,7 @@ namespace DocumentBurster
 					lblDeleteBurstedRunTest.LabelProp = labelDelete;
 				}
 
-				if ((config.documentburster.settings.quarantinefiles == false))
+				if (config.documentburster.settings.quarantinefiles == false)
 				{
 					lblQuarantinedBurst.UseMarkup = true;
 					lblQuarantinedBurst.LabelProp = GetDisabledOptionMarkup(labelQuarantine);

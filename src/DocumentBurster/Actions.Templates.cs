@@ -16,7 +16,7 @@ namespace DocumentBurster
 
 			// Columns are only added on the first load; later reloads swap the model only, so the
 			// list never gets duplicate "Attachment(s)" columns.
-			if ( ((TreeView) attachmentsList).Columns.GetLength(0) == 0 )
+			if ( attachmentsList.Columns.GetLength(0) == 0 )
 				attachmentsList.AppendColumn ( "Attachment(s)" , new CellRendererText() , "text" , 0 );
 
 			listStore = new ListStore( typeof( string ));
@@ -44,9 +44,9 @@ namespace DocumentBurster
 					listStore.AppendValues( attachment.path );
 			}
 
-			((TreeView)attachmentsList).Model = listStore;
+			attachmentsList.Model = listStore;
 
-			((ToggleButton) chkArchiveAttachments).Active = config.documentburster.settings.attachments.archive.archiveattachments;
+			chkArchiveAttachments.Active = config.documentburster.settings.attachments.archive.archiveattachments;
 			
 			// The stored archive file name is passed through GetNormalizedValue before it is
 			// shown, so the text box is given a normalized value.
@@ -59,7 +59,7 @@ namespace DocumentBurster
 			// reorderings in the view replace whatever was stored before.
 			config.documentburster.settings.attachments.items.Clear();
 
-			ListStore listStore = (ListStore ) ((TreeView) attachmentsList).Model;
+			ListStore listStore = (ListStore) attachmentsList.Model;
 
 			TreeIter iter;
 			// The path is taken from the first iter before the loop. Each step advances the path
@@ -89,7 +89,7 @@ namespace DocumentBurster
 				i++;
 			}
 
-			config.documentburster.settings.attachments.archive.archiveattachments = ((ToggleButton) chkArchiveAttachments).Active;
+			config.documentburster.settings.attachments.archive.archiveattachments = chkArchiveAttachments.Active;
 			config.documentburster.settings.attachments.archive.archivefilename = txtArchiveFileName.Text;
 		}
 		
@@ -194,7 +194,7 @@ namespace DocumentBurster
 			
 			if ( configurationTemplate != null && configurationTemplate.Length > 0 ) {
 				
-				ListStore listStore = (ListStore ) ((TreeView) configurationTemplatesList).Model;
+				ListStore listStore = (ListStore) configurationTemplatesList.Model;
 
 				// The file name is the lower-cased template name with ".xml" appended, so two
 				// names that differ only in case end up at the same path.
@@ -216,7 +216,7 @@ namespace DocumentBurster
 			TreeModel model;
 			TreeIter iter;
 			
-			TreeSelection selection = ((TreeView) configurationTemplatesList).Selection;
+			TreeSelection selection = configurationTemplatesList.Selection;
 			
 			if ( selection .GetSelected (out model, out iter) ) {
 				
@@ -259,7 +259,7 @@ namespace DocumentBurster
 			TreeModel model;
 			TreeIter iter;
 			
-			TreeSelection selection = ((TreeView) configurationTemplatesList).Selection;
+			TreeSelection selection = configurationTemplatesList.Selection;
 			
 			if ( selection .GetSelected (out model, out iter) ) {
 				
@@ -298,7 +298,7 @@ namespace DocumentBurster
 			
 			// Columns and cell data functions are attached only once; later reloads replace the
 			// model only.
-			if ( ((TreeView) configurationTemplatesList).Columns.GetLength(0) == 0 ) {
+			if ( configurationTemplatesList.Columns.GetLength(0) == 0 ) {
 				
 				CellRendererText renderer1 = new CellRendererText();
 				CellRendererText renderer2 = new CellRendererText();
@@ -310,10 +310,10 @@ namespace DocumentBurster
 				configurationTemplatesList.AppendColumn ( "How To Use It" , renderer3 , "text" , 2 );
 				configurationTemplatesList.AppendColumn ( "Copy Values From" , renderer4 , "text" , 3 );
 				
-				((TreeView) configurationTemplatesList).GetColumn(0).SetCellDataFunc( renderer1 , new Gtk.TreeCellDataFunc ( RenderConfigurationTemplateCell) ); 
-				((TreeView) configurationTemplatesList).GetColumn(1).SetCellDataFunc( renderer2 , new Gtk.TreeCellDataFunc ( RenderConfigurationTemplateCell) ); 
-				((TreeView) configurationTemplatesList).GetColumn(2).SetCellDataFunc( renderer3 , new Gtk.TreeCellDataFunc ( RenderConfigurationTemplateCell) ); 
-				((TreeView) configurationTemplatesList).GetColumn(3).SetCellDataFunc( renderer4 , new Gtk.TreeCellDataFunc ( RenderConfigurationTemplateCell) ); 
+				configurationTemplatesList.GetColumn(0).SetCellDataFunc( renderer1 , new Gtk.TreeCellDataFunc ( RenderConfigurationTemplateCell) ); 
+				configurationTemplatesList.GetColumn(1).SetCellDataFunc( renderer2 , new Gtk.TreeCellDataFunc ( RenderConfigurationTemplateCell) ); 
+				configurationTemplatesList.GetColumn(2).SetCellDataFunc( renderer3 , new Gtk.TreeCellDataFunc ( RenderConfigurationTemplateCell) ); 
+				configurationTemplatesList.GetColumn(3).SetCellDataFunc( renderer4 , new Gtk.TreeCellDataFunc ( RenderConfigurationTemplateCell) ); 
 			}
 			
 			// The five string columns follow the same layout used by AddConfigurationTemplate.
@@ -335,7 +335,7 @@ namespace DocumentBurster
 				listStore.AppendValues( templateName , templatePath , howToUseIt , "" , "loaded" );
 			}
 			
-			((TreeView)configurationTemplatesList).Model = listStore;
+			configurationTemplatesList.Model = listStore;
 
 		}
 
@@ -349,16 +349,16 @@ namespace DocumentBurster
 
 			string status = (string) model.GetValue ( iter , 4);
 
-			((cell as CellRendererText)).Foreground = "black";
-			((cell as CellRendererText)).Strikethrough = false;
+			(cell as CellRendererText).Foreground = "black";
+			(cell as CellRendererText).Strikethrough = false;
 			
 			if ( status.Equals ( "deleted" ) ) {
 				
-				((cell as CellRendererText)).Foreground = "red";
-				((cell as CellRendererText)).Strikethrough = true;
+				(cell as CellRendererText).Foreground = "red";
+				(cell as CellRendererText).Strikethrough = true;
 				
 			} else if ( status.Equals ( "edited" ) ) {
-				((cell as CellRendererText)).Foreground = "blue";
+				(cell as CellRendererText).Foreground = "blue";
 			} 
 			
 			
@@ -371,7 +371,7 @@ namespace DocumentBurster
 		/// </summary>
 		private void SaveConfigurationTemplates() {
 			
-			ListStore listStore = (ListStore ) ((TreeView) configurationTemplatesList).Model;
+			ListStore listStore = (ListStore) configurationTemplatesList.Model;
 
 			TreeIter iter;
 			listStore.GetIterFirst(out iter);
@@ -461,16 +461,16 @@ namespace DocumentBurster
 			// These boolean settings are compared with the toggle states through Equals, so they
 			// count as equal only when the stored value and the toggle state are of the same type
 			// and value.
-			if ( ! config.documentburster.settings.sendfiles.Equals ( ((ToggleButton) chkDeliverBurstReports).Active ) )
+			if ( ! config.documentburster.settings.sendfiles.Equals ( chkDeliverBurstReports.Active ) )
 				dirty = true;
 			
-			if ( ! config.documentburster.settings.deletefiles.Equals ( ((ToggleButton) chkDeleteBursted).Active  ) )
+			if ( ! config.documentburster.settings.deletefiles.Equals ( chkDeleteBursted.Active ) )
 				dirty = true;
 			
-			if ( ! config.documentburster.settings.quarantinefiles.Equals ( ((ToggleButton) chkQuarantined).Active ) )
+			if ( ! config.documentburster.settings.quarantinefiles.Equals ( chkQuarantined.Active ) )
 				dirty = true;
 			
-			if ( ! config.documentburster.settings.htmlemail.Equals ( ((ToggleButton) chkHTML).Active ) )
+			if ( ! config.documentburster.settings.htmlemail.Equals ( chkHTML.Active ) )
 				dirty = true;
 			
 			
@@ -492,10 +492,10 @@ namespace DocumentBurster
 			if ( ! config.documentburster.settings.emailserver.port.Equals ( txtPort.Text ) )
 				dirty = true;
 
-			if ( ! config.documentburster.settings.emailserver.usessl.Equals ( ((ToggleButton) chkSSL).Active ) )
+			if ( ! config.documentburster.settings.emailserver.usessl.Equals ( chkSSL.Active ) )
 				dirty = true;
 
-			if ( ! config.documentburster.settings.emailserver.usetls.Equals ( ((ToggleButton) chkTLS).Active ) )
+			if ( ! config.documentburster.settings.emailserver.usetls.Equals ( chkTLS.Active ) )
 				dirty = true;
 
 			
@@ -549,10 +549,10 @@ namespace DocumentBurster
 				dirty = true;
 
 			
-			if ( ! config.documentburster.settings.reusetokenswhennotfound.Equals ( ((ToggleButton) chkReuseToken).Active ) )
+			if ( ! config.documentburster.settings.reusetokenswhennotfound.Equals ( chkReuseToken.Active ) )
 				dirty = true;
 			
-			if ( ! config.documentburster.settings.allowlocalemailaddresses.Equals ( ((ToggleButton) chkAllowLocalAdresses).Active ) )
+			if ( ! config.documentburster.settings.allowlocalemailaddresses.Equals ( chkAllowLocalAdresses.Active ) )
 				dirty = true;
 			
 			return dirty;
@@ -615,9 +615,7 @@ namespace DocumentBurster
 		
 		protected void OnBtnRunTestPDFPathPressed (object sender, System.EventArgs e)
 		{
-			string file = Utils.ChooseFile  ( null , new string[] { "*.pdf" , "*.xls" , "*.xlsx" } , "Please select a PDF or Excel report to test" , false );
-			
-			txtRunTestPDFPath.Text = file;
+			txtRunTestPDFPath.Text = Utils.ChooseFile  ( null , new string[] { "*.pdf" , "*.xls" , "*.xlsx" } , "Please select a PDF or Excel report to test" , false );
 		}
 		
 		protected void OnBtnRunTestRunPressed (object sender, System.EventArgs e)

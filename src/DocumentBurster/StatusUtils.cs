@@ -122,7 +122,7 @@ namespace DocumentBurster
 						
 							try {
 								// Read back in the day-first form DATE_FORMAT wrote it in.
-								DateTime submittedDate = DateTime.ParseExact ((string)listModel.GetValue (iterCells, 3), "d/M/yyyy HH:mm:ss", null);
+								DateTime submittedDate = DateTime.ParseExact (submitted, "d/M/yyyy HH:mm:ss", null);
 								DateTime now = DateTime.Now;
 								TimeSpan elapsed = now.Subtract (submittedDate);
 							

@@ -41,8 +41,8 @@ namespace DocumentBurster
 			// A null folder leaves GTK's default starting folder.
 			if(initialFolder != null)				
 				fc.SetCurrentFolder(initialFolder);
-			fc.AddButton(Gtk.Stock.Cancel, (ResponseType)Gtk.ResponseType.Cancel);
-			fc.AddButton(Gtk.Stock.Open, (ResponseType)Gtk.ResponseType.Accept);
+			fc.AddButton(Gtk.Stock.Cancel, Gtk.ResponseType.Cancel);
+			fc.AddButton(Gtk.Stock.Open, Gtk.ResponseType.Accept);
 			
 			// Only Accept writes back. Cancel, or closing the dialog, leaves the Entry unchanged.
 			if ((ResponseType)fc.Run() ==  Gtk.ResponseType.Accept)
@@ -116,8 +116,8 @@ namespace DocumentBurster
 			Gtk.FileChooserDialog fc = new Gtk.FileChooserDialog(title, null, Gtk.FileChooserAction.Open);
 			if(folder != null)
 				fc.SetCurrentFolder(folder);
-			fc.AddButton(Gtk.Stock.Cancel, (ResponseType)Gtk.ResponseType.Cancel);
-			fc.AddButton(Gtk.Stock.Open, (ResponseType)Gtk.ResponseType.Accept);
+			fc.AddButton(Gtk.Stock.Cancel, Gtk.ResponseType.Cancel);
+			fc.AddButton(Gtk.Stock.Open, Gtk.ResponseType.Accept);
 			// All patterns go into one filter, so a file matching any pattern is shown. A null
 			// filters array throws in the foreach.
 			fc.Filter = new Gtk.FileFilter();
@@ -154,8 +154,8 @@ namespace DocumentBurster
 			fc.SelectMultiple = true;
 			if(folder != null)
 				fc.SetCurrentFolder(folder);
-			fc.AddButton(Gtk.Stock.Cancel, (ResponseType)Gtk.ResponseType.Cancel);
-			fc.AddButton(Gtk.Stock.Open, (ResponseType)Gtk.ResponseType.Accept);
+			fc.AddButton(Gtk.Stock.Cancel, Gtk.ResponseType.Cancel);
+			fc.AddButton(Gtk.Stock.Open, Gtk.ResponseType.Accept);
 			fc.Filter = new Gtk.FileFilter();
 			foreach(string filter in filters)
 				fc.Filter.AddPattern(filter);
@@ -214,9 +214,7 @@ namespace DocumentBurster
 		
 		public static bool IsUnixLinuxOS()
 		{
-			OperatingSystem os = System.Environment.OSVersion;
-			PlatformID pid = os.Platform;
-			if (pid == PlatformID.Unix)
+			if (System.Environment.OSVersion.Platform == PlatformID.Unix)
 				return true;
 			else 
 				return false;
@@ -285,8 +283,8 @@ namespace DocumentBurster
 			Gtk.FileChooserDialog fc = new Gtk.FileChooserDialog(title, null, Gtk.FileChooserAction.Save);
 			if(folder != null)
 				fc.SetCurrentFolder(folder);
-			fc.AddButton(Gtk.Stock.Cancel, (ResponseType)Gtk.ResponseType.Cancel);
-			fc.AddButton(Gtk.Stock.Save, (ResponseType)Gtk.ResponseType.Accept);
+			fc.AddButton(Gtk.Stock.Cancel, Gtk.ResponseType.Cancel);
+			fc.AddButton(Gtk.Stock.Save, Gtk.ResponseType.Accept);
 			fc.Filter = new Gtk.FileFilter();
 			fc.Filter.AddPattern(filter);
 			string selectedFile = "";
