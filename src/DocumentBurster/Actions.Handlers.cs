@@ -528,9 +528,9 @@ namespace DocumentBurster
 		{
 			String pollPidFile = Directory.GetCurrentDirectory() + "/temp/poll.pid";
 			
-			bool pid = File.Exists(pollPidFile);
+			bool pidFileExists = File.Exists(pollPidFile);
 			
-			if (pid)
+			if (pidFileExists)
 			{
 				MessageDialog alert = new MessageDialog(this, DialogFlags.Modal, MessageType.Question, ButtonsType.YesNo, "Are you sure you want to stop polling the folder?");
 				ResponseType response = (ResponseType)alert.Run();
@@ -542,9 +542,9 @@ namespace DocumentBurster
 					// The short pause gives the polling process time to notice that the pid file
 					// is gone before the buttons are reset.
 					Thread.Sleep(500);
-					// pid is always true at this point, so this call re-enables the Start and
-					// Browse buttons.
-					SetPollButtonsStatus(pid);
+					// pidFileExists is always true at this point, so this call re-enables the Start
+					// and Browse buttons.
+					SetPollButtonsStatus(pidFileExists);
 				}
 			}		
 		}
@@ -566,26 +566,26 @@ namespace DocumentBurster
 		
 		protected virtual void OnBtnBurstFileNameVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtBurstFileName, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtBurstFileName, numberOfUserVariables);
+			variables.Show();
 		}
 
 		protected virtual void OnBtnOutputFolderVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtOutputFolder, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtOutputFolder, numberOfUserVariables);
+			variables.Show();
 		}
 
 		protected virtual void OnBtnBackupFolderVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBeforeBurst, txtBackupFolder, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBeforeBurst, txtBackupFolder, numberOfUserVariables);
+			variables.Show();
 		}
 		
 		protected virtual void OnBtnQuarantineFolderVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtQuarantineFolder, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtQuarantineFolder, numberOfUserVariables);
+			variables.Show();
 		}		
 		
 		protected virtual void OnBtnQuarantineFolderPressed(object sender, System.EventArgs e)
@@ -595,34 +595,34 @@ namespace DocumentBurster
 
 		protected virtual void OnBtnSubjectVariables(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesDistribute, txtSubject, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesDistribute, txtSubject, numberOfUserVariables);
+			variables.Show();
 		}		
 		
 		protected virtual void OnBtnMessageVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesDistribute, null, numberOfUserVariables);			
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesDistribute, null, numberOfUserVariables);			
 			
 			// Page 1 of the message tab is the plain-text message, and any other page edits the
 			// HTML message.
 			if (emailMessageTab.CurrentPage == 1)
-				d.SetTextView(txtMessage);
+				variables.SetTextView(txtMessage);
 			else
-				d.SetTextView(txtHTMLMessage);
+				variables.SetTextView(txtHTMLMessage);
 				
-			d.Show();
+			variables.Show();
 		}	
 		
 		protected virtual void OnBtnZoomMessagePressed(object sender, System.EventArgs e)
 		{
-			ZoomMessage jz = new ZoomMessage(chkHTML.Active, txtHTMLMessage.Buffer.Text, txtMessage.Buffer.Text, emailMessageTab.CurrentPage, numberOfUserVariables);
-			int res = jz.Run();
+			ZoomMessage zoomMessage = new ZoomMessage(chkHTML.Active, txtHTMLMessage.Buffer.Text, txtMessage.Buffer.Text, emailMessageTab.CurrentPage, numberOfUserVariables);
+			int res = zoomMessage.Run();
 			
-			String htmlMessage = jz.HtmlMessage;
-			String textMessage = jz.TextMessage;
-			int currentPage = jz.currentPage;
+			String htmlMessage = zoomMessage.HtmlMessage;
+			String textMessage = zoomMessage.TextMessage;
+			int currentPage = zoomMessage.currentPage;
 
-			jz.Destroy();
+			zoomMessage.Destroy();
 			
 			// Edited text is copied back only on OK. The HTML text is applied only while HTML mode
 			// is on, and a null result leaves a field unchanged.
@@ -643,62 +643,62 @@ namespace DocumentBurster
 		
 		protected virtual void OnBtnBCCVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesDistribute, txtBCC, numberOfUserVariables);
-			d.Show();	
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesDistribute, txtBCC, numberOfUserVariables);
+			variables.Show();	
 		}	
 		
 		protected virtual void OnBtnCCVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesDistribute, txtCC, numberOfUserVariables);
-			d.Show();	
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesDistribute, txtCC, numberOfUserVariables);
+			variables.Show();	
 		}	
 		
 		protected virtual void OnBtnToVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesDistribute, txtTo, numberOfUserVariables);
-			d.Show();	
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesDistribute, txtTo, numberOfUserVariables);
+			variables.Show();	
 		}	
 		
 		protected virtual void OnBtnPortVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtPort, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtPort, numberOfUserVariables);
+			variables.Show();
 		}					
 		
 		protected virtual void OnBtnPasswordVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtPassword, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtPassword, numberOfUserVariables);
+			variables.Show();
 		}		
 		
 		protected virtual void OnBtnUsrNameVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtUserName, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtUserName, numberOfUserVariables);
+			variables.Show();
 		}
 		
 		protected virtual void OnBtnSenderHostVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtHost, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtHost, numberOfUserVariables);
+			variables.Show();
 		}
 
 		protected virtual void OnBtnSenderEmailAddressVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtSenderEmailAddress, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtSenderEmailAddress, numberOfUserVariables);
+			variables.Show();
 		}
 
 		protected virtual void OnBtnSenderNameVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtSenderName, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtSenderName, numberOfUserVariables);
+			variables.Show();
 		}		
 
 		protected virtual void OnBtnFTPVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesDistribute, txtUploadCommand, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesDistribute, txtUploadCommand, numberOfUserVariables);
+			variables.Show();
 		}
 		
 		protected virtual void OnBtnLoadTemplatePressed(object sender, System.EventArgs e)
@@ -784,12 +784,12 @@ namespace DocumentBurster
 		
 		protected void OnBtnAddAttachmentPressed(object sender, System.EventArgs e)
 		{
-			AddEditAttachments ea = new AddEditAttachments(null, numberOfUserVariables);
-			int res = ea.Run();
+			AddEditAttachments addEditAttachments = new AddEditAttachments(null, numberOfUserVariables);
+			int res = addEditAttachments.Run();
 
-			String attachmentPath = ea.AttachmentPath;			
+			String attachmentPath = addEditAttachments.AttachmentPath;			
 
-			ea.Destroy();
+			addEditAttachments.Destroy();
 			
 			if (res == (int)ResponseType.Ok)
 				AddAttachment(attachmentPath);
@@ -883,12 +883,12 @@ namespace DocumentBurster
 			{
 				if (!attachmentPath.Equals(NO_ATTACHMENTS))
 				{
-					AddEditAttachments ea = new AddEditAttachments(attachmentPath, numberOfUserVariables);
-					int res = ea.Run();
+					AddEditAttachments addEditAttachments = new AddEditAttachments(attachmentPath, numberOfUserVariables);
+					int res = addEditAttachments.Run();
 
-					String newAttachmentPath = ea.AttachmentPath;			
+					String newAttachmentPath = addEditAttachments.AttachmentPath;			
 		
-					ea.Destroy();
+					addEditAttachments.Destroy();
 					
 					if (res == (int)ResponseType.Ok)
 				   	 	model.SetValue(iter, 0, newAttachmentPath);				
@@ -927,19 +927,19 @@ namespace DocumentBurster
 					
 				if (selection.GetSelected(out model, out iter))
 				{
-					TreePath ps = store.GetPath(iter);
+					TreePath path = store.GetPath(iter);
 				
 					if (upOrDown.Equals("up"))
-						ps.Prev();
+						path.Prev();
 					else	
-						ps.Next();
+						path.Next();
 					
-					TreeIter iter1;
+					TreeIter neighborIter;
 					
-					store.GetIter(out iter1, ps);		
+					store.GetIter(out neighborIter, path);		
 					
-					if (store.IterIsValid(iter1))
-						store.Swap(iter1, iter);
+					if (store.IterIsValid(neighborIter))
+						store.Swap(neighborIter, iter);
 				}	
 			}
 		}
@@ -971,8 +971,8 @@ namespace DocumentBurster
 
 		protected void OnBtnArchiveFilleNameVariablesPressed(object sender, System.EventArgs e)
 		{
-			Variables d = new Variables(Variables.VariablesScreen.VariablesBurst, txtArchiveFileName, numberOfUserVariables);
-			d.Show();
+			Variables variables = new Variables(Variables.VariablesScreen.VariablesBurst, txtArchiveFileName, numberOfUserVariables);
+			variables.Show();
 		}
 	}
 }

@@ -317,17 +317,17 @@ namespace DocumentBurster
 		/// </summary>
 		private string GetScreenTopLabelMarkup(string text)
 		{
-			string fullnameStyle;
+			string fullName;
 
 			// A null or zero-length template name shows the text alone.
 			if (currentTemplateName != null && currentTemplateName.Length > 0 && !text.Equals(currentTemplateName)) 
-				fullnameStyle = currentTemplateName + " -> " + text;
+				fullName = currentTemplateName + " -> " + text;
 			else
-				fullnameStyle = text;
+				fullName = text;
 
 			// The text is escaped, so characters such as '&' or '<' in a template name show as
 			// written.
-			return "<span font_desc=\"Calibri 14\"><i>" + GLib.Markup.EscapeText(fullnameStyle) + "</i></span>";
+			return "<span font_desc=\"Calibri 14\"><i>" + GLib.Markup.EscapeText(fullName) + "</i></span>";
 		}
 
 		/// <summary>
@@ -346,7 +346,7 @@ namespace DocumentBurster
 		private void FillTree()
 		{
 			Gtk.TreeStore treeStore;
-			Gtk.TreeIter configIter, smsIter, emailIter, uploadsIter, Documents2WebIter, qaIter;
+			Gtk.TreeIter configIter, smsIter, emailIter, uploadsIter, documents2WebIter, qaIter;
 			Gdk.Pixbuf icon;
 
 			// Column 0 holds the icon and column 1 the text, matching the store's (Pixbuf, string)
@@ -382,13 +382,13 @@ namespace DocumentBurster
 				treeStore.AppendValues (smsIter, icon, TWILIO_SETTINGS_LABEL);
 
 				icon = Gdk.Pixbuf.LoadFromResource("DocumentBurster.resources.22x22.documents2web22.png");
-				Documents2WebIter = treeStore.AppendValues (configIter, icon, DOCUMENTS2WEB_LABEL);
+				documents2WebIter = treeStore.AppendValues (configIter, icon, DOCUMENTS2WEB_LABEL);
 
 				icon = Gdk.Pixbuf.LoadFromResource("DocumentBurster.resources.22x22.documentburstercloud22.png");
-				treeStore.AppendValues (Documents2WebIter, icon, DOCUMENTBURSTER_PORTAL_LABEL);
+				treeStore.AppendValues (documents2WebIter, icon, DOCUMENTBURSTER_PORTAL_LABEL);
 
 				icon = Gdk.Pixbuf.LoadFromResource("DocumentBurster.resources.22x22.wordpress22.png");
-				treeStore.AppendValues (Documents2WebIter, icon, WORDPRESS_LABEL);
+				treeStore.AppendValues (documents2WebIter, icon, WORDPRESS_LABEL);
 
 				icon = Gdk.Pixbuf.LoadFromResource("DocumentBurster.resources.22x22.upload22.png");
 				uploadsIter = treeStore.AppendValues (configIter, icon, UPLOAD_SETTINGS_LABEL);

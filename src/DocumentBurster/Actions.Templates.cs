@@ -200,11 +200,11 @@ namespace DocumentBurster
 				// names that differ only in case end up at the same path.
 				string templatePath = "./config/burst/" + configurationTemplate.ToLower() + ".xml";
 			
-				string templateToUseIt = "<config>" + templatePath + "</config>";
+				string howToUseIt = "<config>" + templatePath + "</config>";
 				
 				// The columns are: display name with a "(*)" unsaved marker, path, usage hint,
 				// copy-from source, and status. Status is one of "loaded", "edited" or "deleted".
-				listStore.AppendValues ( configurationTemplate + "(*)" , templatePath , templateToUseIt , copyInitialValuesFrom , "edited" );
+				listStore.AppendValues ( configurationTemplate + "(*)" , templatePath , howToUseIt , copyInitialValuesFrom , "edited" );
 			}
 		}
 

@@ -18,8 +18,8 @@ namespace DocumentBurster
 		private TreeView jobList;
 		private Statusbar statusBar;
 		private ProgressBar pbar;
-		private Image imgQuarantine;
-		private Label lblQurantine;
+		private Image imgLogStatus;
+		private Label lblLogStatus;
 		private double fraction = 0;
 	
 		private string DATE_FORMAT = "{0:d/M/yyyy HH:mm:ss}";
@@ -37,13 +37,13 @@ namespace DocumentBurster
 			pbar = new ProgressBar ();
 			statusBar.PackStart (pbar);
 			
-			imgQuarantine = new Image ();
-			statusBar.PackStart (imgQuarantine, false, true, 0);
-			imgQuarantine.Visible = true;
+			imgLogStatus = new Image ();
+			statusBar.PackStart (imgLogStatus, false, true, 0);
+			imgLogStatus.Visible = true;
 			
-			lblQurantine = new Label ();
-			statusBar.PackEnd (lblQurantine, false, true, 0);
-			lblQurantine.Visible = true;
+			lblLogStatus = new Label ();
+			statusBar.PackEnd (lblLogStatus, false, true, 0);
+			lblLogStatus.Visible = true;
 		}
 	
 		/// <summary>
@@ -143,8 +143,8 @@ namespace DocumentBurster
 					}
 				
 					foreach (TreeIter remove in toRemove) {
-						TreeIter re = remove;
-						listModel.Remove (ref re);
+						TreeIter iter = remove;
+						listModel.Remove (ref iter);
 					}
 				}
 			
@@ -170,9 +170,9 @@ namespace DocumentBurster
 			bool haveWarnings = File.Exists (warningsLog) && ! Utils.IsFileEmpty (warningsLog);
 			
 			string message = "Great. No Errors/No Warnings";
-			imgQuarantine.IconName = "gtk-yes";
+			imgLogStatus.IconName = "gtk-yes";
 			if (haveErrors) {
-				imgQuarantine.IconName = "gtk-dialog-error";
+				imgLogStatus.IconName = "gtk-dialog-error";
 				if (haveWarnings) 
 					message = "Ups ... Error(s) and Warning(s)";
 				else
@@ -182,12 +182,12 @@ namespace DocumentBurster
 				if (haveErrors)
 					message = "Ups ... Error(s) and Warning(s)";
 				else {
-					imgQuarantine.IconName = "gtk-dialog-warning";
+					imgLogStatus.IconName = "gtk-dialog-warning";
 					message = "Ups ... Warning(s)";
 				}
 			}
 			
-			lblQurantine.Text = message;
+			lblLogStatus.Text = message;
 		}		
 		
 		/// <summary>

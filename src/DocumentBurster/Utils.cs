@@ -249,14 +249,14 @@ namespace DocumentBurster
 		/// </summary>
 		public static string GetFolderPathWithoutVariables(string folderPath)
 		{
-			string seperator = @"\";
+			string separator = @"\";
 			if((folderPath.Contains("/")) ) // means linux
-				seperator = @"/";
+				separator = @"/";
 			
-			string[] folders = folderPath.Split(seperator.ToCharArray());
+			string[] folders = folderPath.Split(separator.ToCharArray());
 			
-			int endIdex = folders.GetLength(0);
-			if(endIdex > 0)
+			int endIndex = folders.GetLength(0);
+			if(endIndex > 0)
 			{
 				if(folders[0].Contains("$")) // DB_HOME, DB_OUTPUT, etc
 				{
@@ -264,11 +264,11 @@ namespace DocumentBurster
 				}else{
 					string folderPathOutput = folders[0];
 					bool folderFound = false;
-					for(int i = 1; i < endIdex && !folderFound; i++)
+					for(int i = 1; i < endIndex && !folderFound; i++)
 					{
 						string tempFolderPath = folders[i];
 						if(!tempFolderPath.Contains("$")) 
-							folderPathOutput = folderPathOutput + seperator + tempFolderPath;
+							folderPathOutput = folderPathOutput + separator + tempFolderPath;
 						else 
 							folderFound = true;
 					}

@@ -79,10 +79,10 @@ namespace DocumentBurster
 			TreeSelection selection = variables.Selection;
 			
 			TreeModel model;
-			TreeIter index;
+			TreeIter iter;
 			// With nothing selected, OK only closes the dialog.
-			if (selection.GetSelected (out model, out index)) {
-				string variable = model.GetValue (index, 0).ToString ();
+			if (selection.GetSelected (out model, out iter)) {
+				string variable = model.GetValue (iter, 0).ToString ();
 				if (txtEntry != null) {
 					// The variable is inserted at the caret rather than replacing the text.
 					int pos = txtEntry.Position;
